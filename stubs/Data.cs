@@ -1,0 +1,6 @@
+// Stand-in for the CMS host's data identity type.
+namespace EPiServer.Data;
+
+public class Identity
+{
+}
