@@ -4,8 +4,6 @@ using CriteriaPack.BrowserOSCriterion;
 using EPiServer.Personalization.VisitorGroups;
 using EPiServer.Web.Mvc.VisitorGroups;
 
-var registration = (VisitorGroupCriterionAttribute)typeof(OSBrowserCriterition).GetCustomAttributes(false)[0];
-Console.WriteLine($"{registration.DisplayName} ({registration.Category}): {registration.Description}");
 if (args.Length < 5)
 {
     var widget = (DojoWidgetAttribute)typeof(OSBrowserModel).GetProperty("OSMatchType").GetCustomAttributes(false)[0];

@@ -1,8 +1,8 @@
 /*
  * Decides whether the current visitor's operating system and browser match the editor's settings.
  * When subscribed, a request-start handler stores the browser name and platform reported by
- * ASP.NET in fields, and IsMatch compares those fields with the model values. A match needs both
- * checks to pass.
+ * ASP.NET in that request's Items, and IsMatch compares those with the model values. A match
+ * needs both checks to pass.
  */
 using System;
 using System.Security.Principal;
@@ -15,19 +15,19 @@ namespace CriteriaPack.BrowserOSCriterion
     public class OSBrowserCriterition : CriterionBase<OSBrowserModel>
     {
         /// <summary>
-        /// Filled on each request start and read by IsMatch, so they stay empty until the handler
-        /// has run.
+        /// Keys of the request Items filled on each request start and read by IsMatch, so they stay
+        /// empty until the handler has run.
         /// </summary>
-        string _operatingSystem;
-        string _browser;
+        readonly object _operatingSystem = new object();
+        readonly object _browser = new object();
         public override bool IsMatch(IPrincipal principal, HttpContextBase httpContext)
         {
             // An empty target skips its check; for example, with OperatingSystem empty and Browser
             // set, only the browser is compared.
             return
-             (String.IsNullOrEmpty(Model.OperatingSystem) || StringMatchHelper.IsMatch(_operatingSystem,
+             (String.IsNullOrEmpty(Model.OperatingSystem) || StringMatchHelper.IsMatch(httpContext.Items[_operatingSystem] as string,
                 Model.OperatingSystem, Model.OSMatchType)) &&
-             (String.IsNullOrEmpty(Model.Browser) || StringMatchHelper.IsMatch(_browser, Model.Browser,
+             (String.IsNullOrEmpty(Model.Browser) || StringMatchHelper.IsMatch(httpContext.Items[_browser] as string, Model.Browser,
                 Model.BrowserMatchType))
             ;
         }
@@ -40,8 +40,8 @@ namespace CriteriaPack.BrowserOSCriterion
 
         void criterionEvents_StartRequest(object sender, CriterionEventArgs e)
         {
-            _browser = e.HttpContext.Request.Browser.Browser;
-            _operatingSystem = e.HttpContext.Request.Browser.Platform;
+            e.HttpContext.Items[_browser] = e.HttpContext.Request.Browser.Browser;
+            e.HttpContext.Items[_operatingSystem] = e.HttpContext.Request.Browser.Platform;
         }
 
         public override void Unsubscribe(ICriterionEvents criterionEvents)

@@ -36,19 +36,18 @@ public class CriterionTests
     {
         var criterion = new OSBrowserCriterition { Model = new OSBrowserModel { OperatingSystem = os, OSMatchType = osMatchType, Browser = browser, BrowserMatchType = browserMatchType } };
         criterion.Subscribe(_events);
-        Assert.False(criterion.IsMatch(null, null));
-        _events.RaiseStartRequest(IEOnVista);
-        Assert.Equal(expected, criterion.IsMatch(null, null));
+        Assert.Equal(expected, criterion.IsMatch(null, _events.RaiseStartRequest(IEOnVista)));
     }
 
     [Fact]
-    public void UnsubscribedIgnoresLaterRequests()
+    public void MatchesEachRequestOnItsOwnUntilUnsubscribed()
     {
         var criterion = new OSBrowserCriterition { Model = new OSBrowserModel { OperatingSystem = "WinVista" } };
         criterion.Subscribe(_events);
-        _events.RaiseStartRequest(IEOnVista);
-        criterion.Unsubscribe(_events);
+        var context = _events.RaiseStartRequest(IEOnVista);
         _events.RaiseStartRequest("Unknown");
-        Assert.True(criterion.IsMatch(null, null));
+        Assert.True(criterion.IsMatch(null, context));
+        criterion.Unsubscribe(_events);
+        Assert.False(criterion.IsMatch(null, _events.RaiseStartRequest(IEOnVista)));
     }
 }
